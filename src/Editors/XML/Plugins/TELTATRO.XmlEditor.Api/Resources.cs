@@ -1,0 +1,12 @@
+using TELTATRO.AppKit;
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.XmlEditorApi
+{
+	public class Resources
+	{
+		public Resources()
+		{
+		}
+	}
+}
