@@ -3,9 +3,7 @@ using System.Media;
 
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
-using TELTATRO.CoreKit.TorbeTra;
 using TELTATRO.XmlKit;
-using TELTATRO.XmlKit.TorbeTra;
 
 namespace TELTATRO.XmlEditorApi
 {

@@ -2,11 +2,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using TELTATRO.AppKit;
-using TELTATRO.AppKit.Controls;
 using TELTATRO.CoreKit;
 using TELTATRO.XmlKit;
-using TELTATRO.XmlKit.TorbeTra;
-using TELTATRO.XmlKit.TorbeTra.Controls;
 
 namespace TELTATRO.XmlEditorApi
 {
