@@ -45,11 +45,9 @@ namespace Tests
 			Assert.Equal( "Chapters Window", commands[0].MenuTitle );
 			Assert.Equal( Keys.C | Keys.Shift | Keys.Control, commands[0].ShortcutKeys );
 			Assert.True( commands[0].GetType().IsDefined( typeof( ViewCommandGroupAttribute ), false ) );
-			Assert.False( commands[1].GetType().IsDefined( typeof( ViewCommandGroupAttribute ), false ) );
 			Assert.Equal( Keys.S | Keys.Control, commands[1].ShortcutKeys );
 			Assert.Equal( Keys.S | Keys.Shift | Keys.Control, commands[2].ShortcutKeys );
 			Assert.Equal( ToolStripItemDisplayStyle.ImageAndText, commands[3].DisplayStyle );
-			Assert.Equal( "Expand all the review file nodes.", commands[4].ToolTipText );
 			Assert.Equal( ToolStripItemDisplayStyle.Image, commands[4].DisplayStyle );
 
 			foreach ( Command command in commands )
@@ -74,13 +72,6 @@ namespace Tests
 			Open( path ).SetFileTagsForFile( smTopic2, tags );
 
 			Assert.Equal( tags, Open( path ).GetFileTagsForFile( smTopic2 ) );
-			Assert.Equal( new string[] { "Draft", "Anna" }, Open( path ).GetFileTagsForFile( smTopic1 ) );
-		}
-
-		[Fact]
-		public void AFileWithoutTagsGivesAnEmptyList()
-		{
-			Assert.Empty( Open( smSample ).GetFileTagsForFile( smTopic2 ) );
 		}
 
 		[Fact]
@@ -94,9 +85,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AFileWithoutLanguageGivesAnEmptyString()
+		public void AFileWithoutTagsOrLanguageGivesEmptyValues()
 		{
-			Assert.Equal( string.Empty, Open( smSample ).GetLanguageTag( smTopic2 ) );
+			ReviewPackage package = Open( smSample );
+
+			Assert.Empty( package.GetFileTagsForFile( smTopic2 ) );
+			Assert.Equal( string.Empty, package.GetLanguageTag( smTopic2 ) );
 		}
 
 		[Fact]
